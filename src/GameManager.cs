@@ -66,9 +66,9 @@ public class GameManager : MonoBehaviour {
 	// Update is called once per frame
 	void Update() {
 
-		// When the shared clock runs out, everyone counts as dead and the no-survivor branch below
-		// runs.
-		if (publicTime.GetComponent<UI>().cdtime <= 0) {
+		// When the shared clock runs out before a winner is found, everyone counts as dead and the
+		// no-survivor branch below runs.
+		if (publicTime.GetComponent<UI>().cdtime <= 0 && deadCount < 3) {
 			deadCount = 4;
 		}
 
@@ -142,6 +142,7 @@ public class GameManager : MonoBehaviour {
 				curKeyIndex = 0;
 				rndFinished = false;
 				currentPlayer = 2;
+				return;
 			}
 
 			// Timer stops counting down at -1, so this is where a player runs out of time and
@@ -156,8 +157,8 @@ public class GameManager : MonoBehaviour {
 				timers[0].GetComponent<Timer>().start = false;
 				seqs[0].GetComponent<Text>().text = "";
 				timers[0].GetComponent<Text>().text = "00:00";
+				return;
 			}
-			// This lookup needs curKeyIndex to stay below the text's length.
 			nextKey = seqs[0].GetComponent<Text>().text[curKeyIndex];
 			
 			if (Input.GetKeyDown("1")) {
@@ -239,6 +240,7 @@ public class GameManager : MonoBehaviour {
 				curKeyIndex = 0;
 				rndFinished = false;
 				currentPlayer = 3;
+				return;
 			}
 			
 			if(timers[1].GetComponent<Timer>().seconds < 0){
@@ -251,6 +253,7 @@ public class GameManager : MonoBehaviour {
 				timers[1].GetComponent<Timer>().start = false;
 				seqs[1].GetComponent<Text>().text = "";
 				timers[1].GetComponent<Text>().text = "00:00";
+				return;
 			}
 			nextKey = seqs[1].GetComponent<Text>().text[curKeyIndex];
 			
@@ -328,6 +331,7 @@ public class GameManager : MonoBehaviour {
 				curKeyIndex = 0;
 				rndFinished = false;
 				currentPlayer = 4;
+				return;
 			}
 			
 			if(timers[2].GetComponent<Timer>().seconds < 0){
@@ -340,6 +344,7 @@ public class GameManager : MonoBehaviour {
 				timers[2].GetComponent<Timer>().start = false;
 				seqs[2].GetComponent<Text>().text = "";
 				timers[2].GetComponent<Text>().text = "00:00";
+				return;
 			}
 			nextKey = seqs[2].GetComponent<Text>().text[curKeyIndex];
 			
@@ -416,6 +421,7 @@ public class GameManager : MonoBehaviour {
 				curKeyIndex = 0;
 				rndFinished = false;
 				currentPlayer = 1;
+				return;
 			}
 			
 			if(timers[3].GetComponent<Timer>().seconds < 0){
@@ -428,6 +434,7 @@ public class GameManager : MonoBehaviour {
 				timers[3].GetComponent<Timer>().start = false;
 				seqs[3].GetComponent<Text>().text = "";
 				timers[3].GetComponent<Text>().text = "00:00";
+				return;
 			}
 			nextKey = seqs[3].GetComponent<Text>().text[curKeyIndex];
 			
