@@ -103,7 +103,9 @@ public static class Game {
 			Text t = o.GetComponent<Text>();
 			int row = (int)Math.Round(-o.transform.position.y / 25);
 			int column = (int)Math.Round(o.transform.position.x / 14);
-			for (int i = 0; t != null && row >= 0 && row < Rows && i < t.text.Length && column + i < Columns; i++)
+			if (t == null || row < 0 || row >= Rows)
+				continue;
+			for (int i = 0; i < t.text.Length && column + i < Columns; i++)
 				if (column + i >= 0)
 					screen[row][column + i] = t.text[i];
 		}
