@@ -17,7 +17,7 @@ public class UI : MonoBehaviour {
 	void Start () {
 		// Both the slider and the countdown start from timer, so the bar begins full.
 		timeSlider.value = cdtime = timer;
-		timeSlider.maxValue = cdtime = cdtime;
+		timeSlider.maxValue = cdtime;
 	}
 	
 	// Update is called once per frame
